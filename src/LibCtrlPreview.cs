@@ -1274,9 +1274,8 @@ private bool CalcLayout() {
 			case PreviewAlign.Center: ii.BPos.X =  p_edge + (item_w-ii.BSize.Width)/2;  break;
 			case PreviewAlign.Right : ii.BPos.X =  p_edge + (item_w-ii.BSize.Width);  break;
 			}
-			// The title is centred over its image. p_edge is added on top of BPos.X, which already
-			// includes p_edge.
-			ii.TPos.X = p_edge + ii.BPos.X + (ii.BSize.Width-ii.TSize.Width)/2;
+			// The title is centred over its image. BPos.X already includes p_edge.
+			ii.TPos.X = ii.BPos.X + (ii.BSize.Width-ii.TSize.Width)/2;
 			ii.TPos.Y = PSize.Height;
 			PSize.Height += ii.TSize.Height;
 			ii.BPos.Y = PSize.Height;
