@@ -628,7 +628,8 @@ public event EventPreviewScrolled Scrolled {
 }
 //-------------------------------------------------------
 public Point BringIntoView(int n, Point p) {
-	Rectangle rect = Rectangle.Empty;
+	// A point is one pixel, so it lands inside the view and not on its far edge.
+	Rectangle rect = new Rectangle(0, 0, 1, 1);
 	rect.X = p.X;
 	rect.Y = p.Y;
 	return BringIntoView(n, rect);
