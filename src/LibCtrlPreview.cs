@@ -792,6 +792,7 @@ private void Preview_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 							B.DrawPath(pn, gp);
 							br.Dispose();
 							pn.Dispose();
+							gp.Dispose();
 						}
 					}
 				}
