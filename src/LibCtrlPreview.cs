@@ -229,13 +229,13 @@ public System.Drawing.Font TitleFont {
 			// restored after layout, so the reader keeps their place.
 			Graphics g = this.CreateGraphics();
 			for (int i=0; i<count; i++) {
-				ImageItem _i = (ImageItem)ImageList[i];
-				if (_i.Title.Length != 0) {
-					Size size = g.MeasureString(_i.Title, TFont).ToSize();
+				ImageItem ii = (ImageItem)ImageList[i];
+				if (ii.Title.Length != 0) {
+					Size size = g.MeasureString(ii.Title, TFont).ToSize();
 					// The title height gets 20% extra as spacing. Example: 20 becomes 24.
 					size.Height = size.Height * 120 / 100;
-					_i.TSize.Width = size.Width;
-					_i.TSize.Height= size.Height;
+					ii.TSize.Width = size.Width;
+					ii.TSize.Height= size.Height;
 					refresh = true;
 				}
 			}
@@ -1009,10 +1009,10 @@ private bool MousePointer(int x, int y) {
 // Internal methods (Scrolling)
 //-------------------------------------------------------
 private void ScrollResize() {
-	int aa = System.Windows.Forms.SystemInformation.VerticalScrollBarWidth;
-	int ab = System.Windows.Forms.SystemInformation.HorizontalScrollBarHeight;
-	ScrollV.SetBounds(this.ClientSize.Width - aa, 0, aa, this.ClientSize.Height - ab);
-	ScrollH.SetBounds(0, this.ClientSize.Height - ab, this.ClientSize.Width - aa, ab);
+	int bar_w = System.Windows.Forms.SystemInformation.VerticalScrollBarWidth;
+	int bar_h = System.Windows.Forms.SystemInformation.HorizontalScrollBarHeight;
+	ScrollV.SetBounds(this.ClientSize.Width - bar_w, 0, bar_w, this.ClientSize.Height - bar_h);
+	ScrollH.SetBounds(0, this.ClientSize.Height - bar_h, this.ClientSize.Width - bar_w, bar_h);
 	VSize.Width = ScrollH.Size.Width;
 	VSize.Height= ScrollV.Size.Height;
 	ScrollResolve();
@@ -1024,14 +1024,14 @@ private bool ScrollResolve() {
 	MyScroll.Reset();
 	MyWheel.Reset();
 	//--- Vertical
-	int w;
+	int y;
 	if (PSize.Height > ScrollV.Size.Height) {
-		w= PSize.Height - ScrollV.Size.Height;
-		if (VPos.Y > w) {
+		y= PSize.Height - ScrollV.Size.Height;
+		if (VPos.Y > y) {
 			// Keeps the view origin inside the scroll range: VPos.Y may be at most PSize.Height
 			// minus the viewport height. Example: paper 1000, bar height 400 gives a highest
 			// origin of 600.
-			VPos.Y = w;
+			VPos.Y = y;
 			r = true;
 		}
 		// Order matters because a ScrollBar throws when Value falls outside Minimum..Maximum. When
