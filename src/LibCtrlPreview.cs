@@ -4,7 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.IO;                   // File
-using Library;
 
 namespace Library {
 //-------------------------------------------------------
@@ -325,15 +324,13 @@ public int Add(Bitmap bshow, PreviewAlign align) {
 }
 // Retrieve
 public Bitmap GetAt(int n) {
-	Bitmap b;
 	int min = 0;
 	int max = ImageList.Count-1;
 	if (n < min || n > max) {
 		throw new Exception("Library.CtrlPreview - Invalid image index");
 	}
 	ImageItem ii = (ImageItem)ImageList[n];
-	b = ii.BShow;
-	return b;
+	return ii.BShow;
 }
 public void SetAt(int n, Bitmap bshow) {
 	int min = 0;
@@ -518,16 +515,13 @@ public void UpdateAt(int n) {
 }
 //-------------------------------------------------------
 public string TitleGet(int n) {
-	string r = string.Empty;
-	//---
 	int min = 0;
 	int max = ImageList.Count-1;
 	if (n < min || n > max) {
 		throw new Exception("Library.CtrlPreview - Invalid image index");
 	}
 	ImageItem ii = (ImageItem)ImageList[n];
-	r = ii.Title;
-	return r;
+	return ii.Title;
 }
 public void TitleSet(int n, string t) {
 	int min = 0;
@@ -629,10 +623,7 @@ public event EventPreviewScrolled Scrolled {
 //-------------------------------------------------------
 public Point BringIntoView(int n, Point p) {
 	// A point is one pixel, so it lands inside the view and not on its far edge.
-	Rectangle rect = new Rectangle(0, 0, 1, 1);
-	rect.X = p.X;
-	rect.Y = p.Y;
-	return BringIntoView(n, rect);
+	return BringIntoView(n, new Rectangle(p.X, p.Y, 1, 1));
 }
 public Point BringIntoView(int n, Rectangle r) {
 	Point p= new Point();
@@ -733,7 +724,7 @@ private void Preview_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 			ImageItem ii = (ImageItem)ImageList[i];
 			if (this.IsVisible(ii)) {
 				int   mx, my;
-				long  sx, sy;
+				int   sx, sy;
 				// Draw Title
 				if (ii.Title.Length != 0) {
 					mx = ii.TPos.X - VPos.X;
@@ -750,7 +741,7 @@ private void Preview_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 				sy = my + p_shadow;
 				if (d_shadow) {
 					br = new SolidBrush(c_shadow);
-					B.FillRectangle(br, (float)sx, (float)sy, (float)ii.BShow.Width, (float)ii.BShow.Height);
+					B.FillRectangle(br, sx, sy, ii.BShow.Width, ii.BShow.Height);
 					br.Dispose();
 				}
 				if (d_paper) {
@@ -869,7 +860,7 @@ private void Preview_MouseWheel(object sender, System.Windows.Forms.MouseEventAr
 			s.Height= this.PSize.Height - ScrollV.Size.Height;
 		}
 		//---
-		int  delta= e.Delta * SystemInformation.MouseWheelScrollLines / 120;
+		int  delta= e.Delta * SystemInformation.MouseWheelScrollLines / SystemInformation.MouseWheelScrollDelta;
 		// Wheel input is ignored while an animated BringIntoView scroll is running, so the two
 		// don't fight.
 		if (delta != 0 && !MyScroll.Busy) {
