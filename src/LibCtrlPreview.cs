@@ -1126,14 +1126,14 @@ private void DisplayDraw() {
 	    this.Update();
 	}
 }
-private bool IsVisible(ImageItem i) {
+private bool IsVisible(ImageItem ii) {
 	bool r = false;
-	Point p1 = new Point(i.TPos.X - p_edge, i.TPos.Y - p_edge);
+	Point pos = new Point(ii.TPos.X - p_edge, ii.TPos.Y - p_edge);
 	// The item box is widened by p_edge on every side, so a picture counts as visible while its
 	// margin is in view.
-	Size  p2 = new Size(p_edge + Math.Max(i.TSize.Width, i.BShow.Width) + p_edge, p_edge + i.TSize.Height + i.BShow.Height + p_edge);
-	if ( (VPos.X + VSize.Width) > p1.X && VPos.X < (p1.X + p2.Width) &&
-		 (VPos.Y + VSize.Height) > p1.Y && VPos.Y < (p1.Y + p2.Height) ) {
+	Size  size = new Size(p_edge + Math.Max(ii.TSize.Width, ii.BShow.Width) + p_edge, p_edge + ii.TSize.Height + ii.BShow.Height + p_edge);
+	if ( (VPos.X + VSize.Width) > pos.X && VPos.X < (pos.X + size.Width) &&
+		 (VPos.Y + VSize.Height) > pos.Y && VPos.Y < (pos.Y + size.Height) ) {
 		r = true;
 	}
 	return r;
